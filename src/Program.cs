@@ -1065,7 +1065,7 @@ namespace garvadex
 					}
 				}
 				//見積タイトル表示
-				ev.Graphics.DrawString(mitDoc.mitTitle, font21, new SolidBrush(Color.Black), new RectangleF(px(0), py(0), pw(71), ph(2)), sf);
+				ev.Graphics.DrawString(strMitTitle != "" ? strMitTitle : mitDoc.mitTitle, font21, new SolidBrush(Color.Black), new RectangleF(px(0), py(0), pw(71), ph(2)), sf);
 				//見積日付表示
 				strText = "見積日: " + ToWarekiGGYYMMDD(mitDoc.mitDate);
 				ev.Graphics.DrawString(strText, font9, new SolidBrush(Color.Black), new RectangleF(px(52), py(0), pw(18), ph(1)), sfRight);
