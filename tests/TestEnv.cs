@@ -1,6 +1,5 @@
 using System;
 using System.Diagnostics;
-using System.Drawing.Printing;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -52,7 +51,7 @@ namespace garvadex.Tests
 			Program.strAppDataPath = DataPath;
 			Program.strNICName = Adapter().Name;
 			Program.portNo = 11000;
-			Program.printerName = new PrinterSettings().PrinterName;
+			Program.printerName = "PDF";
 			Program.flgEnableDevmode = false;
 			Program.strRuningStatus = "1";
 		}
