@@ -253,7 +253,7 @@ namespace garvadex
 			// Files sit under the shared application-data folder, so every Windows user of this
 			// machine sees the same settings.
 			strAppDataPath  = System.Environment.GetFolderPath(System.Environment.SpecialFolder.CommonApplicationData);
-			strAppDataPath += "\\Sample Vendor\\Garvadex\\";
+			strAppDataPath += "\\Sample Soft\\Garvadex\\";
 
 			try{
 				txtMitTitle.Text = File.ReadAllText(strAppDataPath+"mittitle.txt");
@@ -313,9 +313,9 @@ namespace garvadex
 		}
 
 		/// <summary>
-		/// Writes each box to its own file, overwriting earlier content. Nothing creates the folder
-		/// here, so a write into a missing directory throws out of the click handler and the form
-		/// stays open; a failure partway leaves earlier files already rewritten.
+		/// Writes each box to its own file, overwriting earlier content, in the folder that Program
+		/// creates at start. A failed write throws out of the click handler and the form stays
+		/// open; a failure partway leaves earlier files already rewritten.
 		/// </summary>
 		private void btnSave_Click(object sender, System.EventArgs e)
 		{
