@@ -40,8 +40,7 @@ namespace garvadex.Tests
 
 		public static IPAddress Address()
 		{
-			return Adapter().GetIPProperties().UnicastAddresses
-				.First(u => u.Address.AddressFamily == AddressFamily.InterNetwork).Address;
+			return IPAddress.Parse(Program.GetIPAddressByNICName(Adapter().Name));
 		}
 
 		//Main と同じように Program の設定を行う（リスナーは起動しない）
