@@ -222,8 +222,8 @@ namespace garvadex
 												strNIC1 = ni.Name;
 												strIP1 = uip.Address.ToString();
 											}
-											string subnetstr = uip.Address.ToString().Substring(0, aipstr.Length);
-											if (subnetstr == aipstr) {
+											string subnetstr = uip.Address.ToString();
+											if (subnetstr.StartsWith(aipstr, StringComparison.Ordinal)) {
 												strNIC2 = ni.Name;
 												strIP2 = uip.Address.ToString();
 											}

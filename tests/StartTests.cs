@@ -15,6 +15,8 @@ namespace garvadex.Tests
 		{
 			TestEnv.FreshDataFolder();
 			File.WriteAllText(TestEnv.DataPath + "jisya01.txt", "宮崎モータース");
+			//以前の IP アドレス（アダプタのアドレスより長い）が残っていてもアダプタを選んで保存する
+			File.WriteAllText(TestEnv.DataPath + "ipaddress.txt", "192.168.100.200");
 
 			ProcessStartInfo psi = new ProcessStartInfo("mono", "\"" + typeof(Program).Assembly.Location + "\"");
 			psi.UseShellExecute = false;
@@ -26,6 +28,7 @@ namespace garvadex.Tests
 						Assert.Equal("宮崎モータース", TestEnv.Ask(client, "JisyaInfo01?"));
 						Assert.Equal("", TestEnv.Ask(client, "JisyaInfo02?"));
 					}
+					Assert.Equal(TestEnv.Adapter().Name, File.ReadAllText(TestEnv.DataPath + "niname.txt"));
 				} finally {
 					process.Kill();
 					process.WaitForExit();
