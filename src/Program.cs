@@ -1845,7 +1845,13 @@ namespace garvadex
 			string strDate;
 			System.DateTime dummy = new System.DateTime(0);
 			if(date != dummy){
-				strDate = string.Format("平成{0}年{1}月{2}日", date.Year-1988, date.Month, date.Day);
+				if(date >= new System.DateTime(2019, 5, 1)){
+					strDate = string.Format("令和{0}年{1}月{2}日", date.Year-2018, date.Month, date.Day);
+				}else if(date >= new System.DateTime(1989, 1, 8)){
+					strDate = string.Format("平成{0}年{1}月{2}日", date.Year-1988, date.Month, date.Day);
+				}else{
+					strDate = string.Format("昭和{0}年{1}月{2}日", date.Year-1925, date.Month, date.Day);
+				}
 			}else{
 				strDate = "";
 			}

@@ -64,6 +64,18 @@ namespace garvadex.Tests
 			Assert.Equal("ワゴンＲ", mitDoc.syamei);
 		}
 
+		//見積日・車検日・次回交換日の和暦（元号の境目）
+		[Fact]
+		public void DatesArePrintedInTheirEra()
+		{
+			Assert.Equal("令和8年12月1日", Program.ToWarekiGGYYMMDD(new DateTime(2026, 12, 1)));
+			Assert.Equal("令和1年5月1日", Program.ToWarekiGGYYMMDD(new DateTime(2019, 5, 1)));
+			Assert.Equal("平成31年4月30日", Program.ToWarekiGGYYMMDD(new DateTime(2019, 4, 30)));
+			Assert.Equal("平成1年1月8日", Program.ToWarekiGGYYMMDD(new DateTime(1989, 1, 8)));
+			Assert.Equal("昭和64年1月7日", Program.ToWarekiGGYYMMDD(new DateTime(1989, 1, 7)));
+			Assert.Equal("", Program.ToWarekiGGYYMMDD(new DateTime(0)));
+		}
+
 		[Fact]
 		public void PrintImageIsPrintedPageByPage()
 		{
