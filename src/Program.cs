@@ -1974,6 +1974,8 @@ namespace garvadex
 			gp.AddLine(x1, y2 - r, x1, y1 + r);
 			Region rgn = new Region(gp);
 			ev.Graphics.FillRegion(brush, rgn);
+			rgn.Dispose();
+			gp.Dispose();
 		}
 
 	}
