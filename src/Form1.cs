@@ -369,7 +369,7 @@ namespace garvadex
         private void txtPortNo_Leave(object sender, EventArgs e)
         {
             int newPortNo;
-            if (int.TryParse(txtPortNo.Text, out newPortNo) && Program.portNo != newPortNo)
+            if (int.TryParse(txtPortNo.Text, out newPortNo) && newPortNo > 0 && newPortNo <= IPEndPoint.MaxPort && Program.portNo != newPortNo)
             {
                 Program.portNo = newPortNo;
                 try
@@ -381,8 +381,8 @@ namespace garvadex
                     Console.WriteLine(ex.ToString());
                 }
                 // A port change while running restarts the listener on the new port. An unparsable
-                // entry or the same number is ignored without notice, and the text box keeps what
-                // was typed.
+                // entry, a number outside 1..65535 or the same number is ignored without notice, and
+                // the text box keeps what was typed.
                 if (Program.strRuningStatus == "1")
                 {
                     btnStop_Click(btnStop, null);
@@ -443,8 +443,10 @@ namespace garvadex
 
         private void Form1_FormClosed(object sender, FormClosedEventArgs e)
         {
-            // Lets Program release its reference to this form when the window closes; the print
-            // service itself is not stopped here.
+            // Lets Program release its reference to this form when the window closes, and the
+            // static network events theirs; the print service itself is not stopped here.
+            NetworkChange.NetworkAddressChanged -= new NetworkAddressChangedEventHandler(AddressChangedCallback);
+            NetworkChange.NetworkAvailabilityChanged -= new NetworkAvailabilityChangedEventHandler(AvailabilityChangedCallback);
             Program.UnloadForm1();
         }
 
