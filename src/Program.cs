@@ -1164,9 +1164,9 @@ namespace garvadex
 				for(k=0; k<mitDoc.getSibTblMax(); k++){
 					if(mitDoc.getSibKbn(k) == 1){
 						switch(mitDoc.getSibId(k)){
-						case 99:
+						case MitDocument.SIBID_SONOTA:
 							break;
-						case 90:
+						case MitDocument.SIBID_SANPAI:
 							sumDht += mitDoc.getSibSgyKin(k);
 							break;
 						default:
@@ -1278,8 +1278,8 @@ namespace garvadex
 					do {
 						if (kk < mitDoc.getSibTblMax()){
 							switch(mitDoc.getSibId(kk)){
-							case 90:
-							case 99:
+							case MitDocument.SIBID_SANPAI:
+							case MitDocument.SIBID_SONOTA:
 								break;
 							default:
 								if (mitDoc.getSibKbn(kk) == 1){
@@ -1403,8 +1403,8 @@ namespace garvadex
 				do {
 					if (kk < mitDoc.getSibTblMax()){
 						switch(mitDoc.getSibId(kk)){
-						case 90:
-						case 99:
+						case MitDocument.SIBID_SANPAI:
+						case MitDocument.SIBID_SONOTA:
 							break;
 						default:
 							if (mitDoc.getSibKbn(kk) == 2){
