@@ -1300,7 +1300,7 @@ namespace garvadex
 											if (k2 != 0){
 												k1++;
 											}
-											k3 = (float)23.0 + (float)k1;
+											k3 = 23f + k1;
 											strTmp = "";
 											switch(ii){
 											case 1:
@@ -1313,23 +1313,23 @@ namespace garvadex
 												strTmp = "【メンテナンスに関する整備項目】";
 												break;
 											}
-											drawTextLeft(ev, strTmp, font11, new SolidBrush(Color.Black), px((float)1), py(k3), pw((float)33), ph((float)1));
+											drawTextLeft(ev, strTmp, font11, new SolidBrush(Color.Black), px(1), py(k3), pw(33), ph(1));
 											k1++;
 										}
-										k3 = (float)23.0 + (float)k1;
+										k3 = 23f + k1;
 										strTmp = mitDoc.getSibName(kk);
-										drawTextLeft(ev, strTmp, font11, new SolidBrush(Color.Black), px((float)1), py(k3), pw((float)33), ph((float)1));
+										drawTextLeft(ev, strTmp, font11, new SolidBrush(Color.Black), px(1), py(k3), pw(33), ph(1));
 										strTmp = mitDoc.getSibSgyKin(kk).ToString("#,###,###");
-										drawTextRight(ev, strTmp, font12, new SolidBrush(Color.Black), px((float)35), py(k3), pw((float)9), ph((float)1));
+										drawTextRight(ev, strTmp, font12, new SolidBrush(Color.Black), px(35), py(k3), pw(9), ph(1));
 										if (mitDoc.getSibBhnSry(kk) != 0) {
 											strTmp = mitDoc.getSibBhnSry(kk).ToString("##0.0");
-											drawTextRight(ev, strTmp, font12, new SolidBrush(Color.Black), px((float)45), py(k3), pw((float)5), ph((float)1));
+											drawTextRight(ev, strTmp, font12, new SolidBrush(Color.Black), px(45), py(k3), pw(5), ph(1));
 										}
 										strTmp = mitDoc.getSibBtnKin(kk).ToString("#,###,###");
-										drawTextRight(ev, strTmp, font12, new SolidBrush(Color.Black), px((float)51), py(k3), pw((float)9), ph((float)1));
+										drawTextRight(ev, strTmp, font12, new SolidBrush(Color.Black), px(51), py(k3), pw(9), ph(1));
 										ww = (int)(mitDoc.getSibBhnSry(kk) * mitDoc.getSibBtnKin(kk));
 										strTmp = ww.ToString("#,###,###");
-										drawTextRight(ev, strTmp, font12, new SolidBrush(Color.Black), px((float)61), py(k3), pw((float)9), ph((float)1));
+										drawTextRight(ev, strTmp, font12, new SolidBrush(Color.Black), px(61), py(k3), pw(9), ph(1));
 										k1++;
 										k2 = ii;
 									}
@@ -1351,7 +1351,7 @@ namespace garvadex
 										if (k2 != 0){
 											k1++;
 										}
-										k3 = (float)23.0 + (float)k1;
+										k3 = 23f + k1;
 										strTmp = "";
 										switch(ii){
 										case 1:
@@ -1364,23 +1364,23 @@ namespace garvadex
 											strTmp = "【メンテナンスに関する整備項目】";
 											break;
 										}
-										drawTextLeft(ev, strTmp, font11, new SolidBrush(Color.Black), px((float)1), py(k3), pw((float)33), ph((float)1));
+										drawTextLeft(ev, strTmp, font11, new SolidBrush(Color.Black), px(1), py(k3), pw(33), ph(1));
 										k1++;
 									}
-									k3 = (float)23.0 + (float)k1;
+									k3 = 23f + k1;
 									strTmp = mitDoc.getSntName(ll);
-									drawTextLeft(ev, strTmp, font11, new SolidBrush(Color.Black), px((float)1), py(k3), pw((float)33), ph((float)1));
+									drawTextLeft(ev, strTmp, font11, new SolidBrush(Color.Black), px(1), py(k3), pw(33), ph(1));
 									strTmp = mitDoc.getSntSgyKin(ll).ToString("#,###,###");
-									drawTextRight(ev, strTmp, font12, new SolidBrush(Color.Black), px((float)35), py(k3), pw((float)9), ph((float)1));
+									drawTextRight(ev, strTmp, font12, new SolidBrush(Color.Black), px(35), py(k3), pw(9), ph(1));
 									if (mitDoc.getSntBhnSry(ll) != 0) {
 										strTmp = mitDoc.getSntBhnSry(ll).ToString("##0.0");
-										drawTextRight(ev, strTmp, font12, new SolidBrush(Color.Black), px((float)45), py(k3), pw((float)5), ph((float)1));
+										drawTextRight(ev, strTmp, font12, new SolidBrush(Color.Black), px(45), py(k3), pw(5), ph(1));
 									}
 									strTmp = mitDoc.getSntBtnKin(ll).ToString("#,###,###");
-									drawTextRight(ev, strTmp, font12, new SolidBrush(Color.Black), px((float)51), py(k3), pw((float)9), ph((float)1));
+									drawTextRight(ev, strTmp, font12, new SolidBrush(Color.Black), px(51), py(k3), pw(9), ph(1));
 									ww = (int)(mitDoc.getSntBhnSry(ll) * mitDoc.getSntBtnKin(ll));
 									strTmp = ww.ToString("#,###,###");
-									drawTextRight(ev, strTmp, font12, new SolidBrush(Color.Black), px((float)61), py(k3), pw((float)9), ph((float)1));
+									drawTextRight(ev, strTmp, font12, new SolidBrush(Color.Black), px(61), py(k3), pw(9), ph(1));
 									k1++;
 									k2 = ii;
 								}
@@ -1408,17 +1408,17 @@ namespace garvadex
 							break;
 						default:
 							if (mitDoc.getSibKbn(kk) == 2){
-								k3 = (float)54.0 + (float)k1;
+								k3 = 54f + k1;
 								strTmp = mitDoc.getSibName(kk);
-								drawTextLeft(ev, strTmp, font11, new SolidBrush(Color.Black), px((float)1), py(k3), pw((float)33), ph((float)1));
+								drawTextLeft(ev, strTmp, font11, new SolidBrush(Color.Black), px(1), py(k3), pw(33), ph(1));
 							    ww = mitDoc.getSibSgyKin(kk) + (int)(mitDoc.getSibBhnSry(kk) * mitDoc.getSibBtnKin(kk));
 								strTmp =  ww.ToString("#,###,###");
-								drawTextRight(ev, strTmp, font12, new SolidBrush(Color.Black), px((float)35), py(k3), pw((float)9), ph((float)1));
+								drawTextRight(ev, strTmp, font12, new SolidBrush(Color.Black), px(35), py(k3), pw(9), ph(1));
 								strTmp = ToWarekiGGYYMMDD(mitDoc.getSibNextChangeDate(kk));
-								drawTextRight(ev, strTmp, font12, new SolidBrush(Color.Black), px((float)45), py(k3), pw((float)12), ph((float)1));
+								drawTextRight(ev, strTmp, font12, new SolidBrush(Color.Black), px(45), py(k3), pw(12), ph(1));
 								if (mitDoc.getSibNextChangeKm(kk) != 0) {
 									strTmp = mitDoc.getSibNextChangeKm(kk).ToString("###,###") + "km";
-									drawTextRight(ev, strTmp, font12, new SolidBrush(Color.Black), px((float)58), py(k3), pw((float)12), ph((float)1));
+									drawTextRight(ev, strTmp, font12, new SolidBrush(Color.Black), px(58), py(k3), pw(12), ph(1));
 								}
 								k1++;
 							}
@@ -1427,17 +1427,17 @@ namespace garvadex
 						kk++;
 					}else if(ll < mitDoc.getSntTblMax()){
 						if (mitDoc.getSntSibKbn(ll) == 2){
-							k3 = (float)54.0 + (float)k1;
+							k3 = 54f + k1;
 							strTmp = mitDoc.getSntName(ll);
-							drawTextLeft(ev, strTmp, font11, new SolidBrush(Color.Black), px((float)1), py(k3), pw((float)33), ph((float)1));
+							drawTextLeft(ev, strTmp, font11, new SolidBrush(Color.Black), px(1), py(k3), pw(33), ph(1));
 							int zz = mitDoc.getSntSgyKin(ll) + (int)(mitDoc.getSntBhnSry(ll) * mitDoc.getSntBtnKin(ll));
 							strTmp =  zz.ToString("#,###,###");
-							drawTextRight(ev, strTmp, font12, new SolidBrush(Color.Black), px((float)35), py(k3), pw((float)9), ph((float)1));
+							drawTextRight(ev, strTmp, font12, new SolidBrush(Color.Black), px(35), py(k3), pw(9), ph(1));
 							strTmp = ToWarekiGGYYMMDD(mitDoc.getSntNextChangeDate(ll));
-							drawTextRight(ev, strTmp, font12, new SolidBrush(Color.Black), px((float)45), py(k3), pw((float)12), ph((float)1));
+							drawTextRight(ev, strTmp, font12, new SolidBrush(Color.Black), px(45), py(k3), pw(12), ph(1));
 							if (mitDoc.getSntNextChangeKm(ll) != 0) {
 								strTmp = mitDoc.getSntNextChangeKm(ll).ToString("###,###") + "km";
-								drawTextRight(ev, strTmp, font12, new SolidBrush(Color.Black), px((float)58), py(k3), pw((float)12), ph((float)1));
+								drawTextRight(ev, strTmp, font12, new SolidBrush(Color.Black), px(58), py(k3), pw(12), ph(1));
 							}
 							k1++;
 						}
