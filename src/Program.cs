@@ -815,13 +815,13 @@ namespace garvadex
 
 			mitDoc.setWrbEnabled(0, true);
 			mitDoc.setWrbName(0, "初回車検割引");
-			mitDoc.setWrbKin(0, (-4000));
+			mitDoc.setWrbKin(0, -4000);
 			mitDoc.setWrbEnabled(1, true);
 			mitDoc.setWrbName(1, "早期予約30日前割引");
-			mitDoc.setWrbKin(1, (-1000));
+			mitDoc.setWrbKin(1, -1000);
 			mitDoc.setWrbEnabled(2, true);
 			mitDoc.setWrbName(2, "立会い割引");
-			mitDoc.setWrbKin(2, (-2000));
+			mitDoc.setWrbKin(2, -2000);
 			mitDoc.waribikiKin = 0;
 			for (i=0; i<mitDoc.getWrbTblMax(); i++){
 				if(mitDoc.getWrbEnabled(i)){
@@ -966,7 +966,7 @@ namespace garvadex
 			Pen blackPen = new Pen(new SolidBrush(Color.Black), 0.01f);
 			Pen blackPen1 = new Pen(new SolidBrush(Color.Black), 0.003f);
 			Pen blackPen2 = new Pen(new SolidBrush(Color.Black), 0.001f);
-			blackPen2.DashStyle = (System.Drawing.Drawing2D.DashStyle.Dot);
+			blackPen2.DashStyle = DashStyle.Dot;
 			Brush brushWhite = new SolidBrush(Color.FromArgb(224,224,224));
 			Brush brushWhite2 = new SolidBrush(Color.FromArgb(240,240,240));
 			Font font5 = new Font("ＭＳ 明朝", 5);
@@ -1578,7 +1578,7 @@ namespace garvadex
 						int    alpha   = Int32.Parse(printData.getParm(i, "A"));
 						Pen pen = new Pen(new SolidBrush(Color.FromArgb(alpha, red, green, blue)), fSize);
 						if(iStyle == 1){
-							pen.DashStyle = (System.Drawing.Drawing2D.DashStyle.Dot);
+							pen.DashStyle = DashStyle.Dot;
 						}
 						x1 -= physX;
 						y1 -= physY;
@@ -1598,7 +1598,7 @@ namespace garvadex
 						int    alpha   = Int32.Parse(printData.getParm(i, "A"));
 						Pen pen = new Pen(new SolidBrush(Color.FromArgb(alpha, red, green, blue)), fSize);
 						if(iStyle == 1){
-							pen.DashStyle = (System.Drawing.Drawing2D.DashStyle.Dot);
+							pen.DashStyle = DashStyle.Dot;
 						}
 						x1 -= physX;
 						y1 -= physY;
@@ -1638,7 +1638,7 @@ namespace garvadex
 						int    alpha   = Int32.Parse(printData.getParm(i, "A"));
 						Pen pen = new Pen(new SolidBrush(Color.FromArgb(alpha, red, green, blue)), fSize);
 						if(iStyle == 1){
-							pen.DashStyle = (System.Drawing.Drawing2D.DashStyle.Dot);
+							pen.DashStyle = DashStyle.Dot;
 						}
 						bool r1 = false;
 						bool r2 = false;
