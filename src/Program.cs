@@ -122,8 +122,6 @@ namespace garvadex
 
 			//　NIC名取得
 			bool flgNIC = false;
-			string strLocalIP = "";
-			string strLocalIP2 = "";
 			strNICName = "";
 			try {
 				strNICName = File.ReadAllText(strAppDataPath + "niname.txt");
@@ -150,13 +148,6 @@ namespace garvadex
 							foreach (UnicastIPAddressInformation uip in uipc) {
 								if(uip.Address.AddressFamily == AddressFamily.InterNetwork){
 									Console.WriteLine("   Address: " + uip.Address);
-									if(ni.Name == strNICName){
-										strLocalIP = uip.Address.ToString();
-									}
-									if(strLocalIP2 == ""){
-										strLocalIP2 = ni.Name;
-										uip.Address.ToString();
-									}
 								}
 							}
 						} else {
@@ -170,11 +161,8 @@ namespace garvadex
 					//　ＩＰアドレス取得
 					string strIPAdr = "";
 					string strNIC0 = "";
-					string strIP0 = "";
 					string strNIC1 = "";
-					string strIP1 = "";
 					string strNIC2 = "";
-					string strIP2 = "";
 					try {
 						strIPAdr = File.ReadAllText(strAppDataPath + "ipaddress.txt");
 					}
@@ -215,17 +203,13 @@ namespace garvadex
 											//最初のもの
 											if (strNIC0 == "") {
 												strNIC0 = ni.Name;
-												strIP0 = uip.Address.ToString();
 											}
 											//指定のもの
 											if (uip.Address.ToString() == strIPAdr) {
 												strNIC1 = ni.Name;
-												strIP1 = uip.Address.ToString();
 											}
-											string subnetstr = uip.Address.ToString();
-											if (subnetstr.StartsWith(aipstr, StringComparison.Ordinal)) {
+											if (uip.Address.ToString().StartsWith(aipstr, StringComparison.Ordinal)) {
 												strNIC2 = ni.Name;
-												strIP2 = uip.Address.ToString();
 											}
 										}
 									}
