@@ -1181,26 +1181,26 @@ namespace garvadex
 				drawTextLeft(ev, strText, font9, new SolidBrush(Color.Black), px(2.1f), py(49.8f), pw(28.3f), ph(0.8f));
 				//税金金額表示
 				for(i=0; i<3; i++){
-					int left = 0;
+					int syhKin = 0;
 					float x = 1f;
 					float y = 17.5f + (i*1);
 					switch(i){
 					case 0:
 						strText = "自賠責保険料";
-						left = mitDoc.syhJibaiKin;
+						syhKin = mitDoc.syhJibaiKin;
 						break;
 					case 1:
 						strText = "自動車重量税";
-						left = mitDoc.syhJyuryozeiKin;
+						syhKin = mitDoc.syhJyuryozeiKin;
 						break;
 					case 2:
 						strText = "印紙代";
-						left = mitDoc.syhInshiKin;
+						syhKin = mitDoc.syhInshiKin;
 						break;
 					}
 					if(strText != ""){
 						drawTextLeft(ev, strText, font11, new SolidBrush(Color.Black), px(x), py(y), pw(13), ph(1));
-						strText = left.ToString("###,##0");
+						strText = syhKin.ToString("###,##0");
 						drawTextRight(ev, strText, font12, new SolidBrush(Color.Black), px(x+14), py(y), pw(6), ph(1));
 					}
 					x = 22;
@@ -1208,20 +1208,20 @@ namespace garvadex
 					switch(i){
 					case 0:
 						strText = "保安確認検査料";
-						left = mitDoc.syhHoanKensaKin;
+						syhKin = mitDoc.syhHoanKensaKin;
 						break;
 					case 1:
 						strText = "車検更新登録手数料";
-						left = mitDoc.syhTesuryoKin;
+						syhKin = mitDoc.syhTesuryoKin;
 						break;
 					case 2:
 						strText = "";
-						left = 0;
+						syhKin = 0;
 						break;
 					}
 					if(strText != ""){
 						drawTextLeft(ev, strText, font11, new SolidBrush(Color.Black), px(x), py(y), pw(13), ph(1));
-						strText = left.ToString("###,##0");
+						strText = syhKin.ToString("###,##0");
 						drawTextRight(ev, strText, font12, new SolidBrush(Color.Black), px(x+14), py(y), pw(6), ph(1));
 					}
 				}
