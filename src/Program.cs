@@ -895,8 +895,6 @@ namespace garvadex
 			int physHeight = dvc.VertSize;					//印刷可能領域の高さ 単位mm
 			int physResolX = dvc.HorzRes;					//水平方向の解像度 単位dot
 			int physResolY = dvc.VertRes;					//垂直方向の解像度 単位dot
-			int physSizeX = dvc.PhysicalWidth;				//物理的な用紙の横幅 単位dot
-			int physSizeY = dvc.PhysicalHeight;				//物理的な用紙の高さ 単位dot
 			int physMrginX = dvc.PhysicalOffsetX;			//印刷可能領域の左端から物理的な用紙の左端までの距離 単位dot
 			int physMrginY = dvc.PhysicalOffsetY;			//印刷可能領域の上端から物理的な用紙の上端までの距離 単位dot
 			float physX = (float)physMrginX / ((float)physResolX / (float)physWidth) / 25.4f;
@@ -1498,8 +1496,6 @@ namespace garvadex
 			int physHeight = dvc.VertSize;					//印刷可能領域の高さ 単位mm
 			int physResolX = dvc.HorzRes;					//水平方向の解像度 単位dot
 			int physResolY = dvc.VertRes;					//垂直方向の解像度 単位dot
-			int physSizeX = dvc.PhysicalWidth;				//物理的な用紙の横幅 単位dot
-			int physSizeY = dvc.PhysicalHeight;				//物理的な用紙の高さ 単位dot
 			int physMrginX = dvc.PhysicalOffsetX;			//印刷可能領域の左端から物理的な用紙の左端までの距離 単位dot
 			int physMrginY = dvc.PhysicalOffsetY;			//印刷可能領域の上端から物理的な用紙の上端までの距離 単位dot
 			float physX = (float)physMrginX / ((float)physResolX / (float)physWidth);
